@@ -1,0 +1,6 @@
+/**
+ * the game character
+ */
+public class FFEndlessRunner 	: FFEndlessRunnerBase<FFEndlessRunner>
+{
+}
