@@ -204,6 +204,8 @@ public class ControlTests
 		first.Awake();
 		second.Awake();
 		Assert.Same( first, FFEndlessRunner.Instance );
+		Assert.True( first.gameObject );
+		Assert.False( second.gameObject );
 		Assert.Equal( 3, FFEndlessRunner.Instance.CenterCameraLane( 3 ) );
 
 		// every test builds a scene: this one's interpreter is not the first

@@ -5,6 +5,24 @@ namespace UnityEngine
 {
 	public class Object
 	{
+		bool 								m_Destroyed = false;
+
+		/// <summary>
+		/// 	destroys the target at once: the stand-in has no frame end to wait for
+		/// </summary>
+		public static void Destroy( Object target )
+		{
+			target.m_Destroyed = true;
+		}
+
+		/// <summary>
+		/// 	true while the object exists, false once it is destroyed
+		/// </summary>
+		public static implicit operator bool( Object exists )
+		{
+			return null != exists && !exists.m_Destroyed;
+		}
+
 		/// <summary>
 		/// 	the stand-in loads no scenes, so there is nothing for the target to outlive
 		/// </summary>

@@ -35,6 +35,7 @@ public class FFEndlessRunnerBase<T> 	: MonoBehaviour where T: FFEndlessRunnerBas
 		if( null != m_Instance && m_Instance != this as T )
 		{
 			Debug.LogWarning(string.Format( "[Singleton]{0}.Awake DEFINED", GetType().Name ));
+			Destroy(gameObject);
 			return;
 		}
 
