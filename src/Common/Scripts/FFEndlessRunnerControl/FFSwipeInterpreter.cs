@@ -41,7 +41,7 @@ public class SwipeInterpreter : SingletonMonoBehaviour<SwipeInterpreter>
 	float m_TapTime = 0;
 
 	private bool 			m_IsDown;
-	private Vector3 		m_NspDownAt;
+	private Vector3 		m_DownAt;
 	private bool 			m_Detected;
 	private InputController m_InputController;
 	private bool 			m_Active = false;
@@ -272,7 +272,7 @@ public class SwipeInterpreter : SingletonMonoBehaviour<SwipeInterpreter>
 						
 						// also a tap, set directly so it's not missed
 						m_InputController.SetState( InputController.State.Tap, true );
-						InputController.m_TapPosition = m_NspDownAt;
+						InputController.m_TapPosition = m_DownAt;
 					}
 					else
 					{
@@ -295,7 +295,7 @@ public class SwipeInterpreter : SingletonMonoBehaviour<SwipeInterpreter>
 	void StartPoint(Vector3 position)
 	{
 		m_IsDown = true;
-		m_NspDownAt = position;
+		m_DownAt = position;
 
 		if ( m_Debug_StartCallback != null )
 		{
@@ -305,10 +305,10 @@ public class SwipeInterpreter : SingletonMonoBehaviour<SwipeInterpreter>
 
 	private bool ProcessPoint(Vector3 position)
 	{
-		float distance = Vector2.Distance( position, m_NspDownAt );
+		float distance = Vector2.Distance( position, m_DownAt );
 		if ( distance > m_SwipeMinDist )
 		{
-			Vector2 dir = position - m_NspDownAt;
+			Vector2 dir = position - m_DownAt;
 			dir.Normalize();
 
 			if ( dir.x < 0f && dir.y >= -m_Aspect && dir.y <= m_Aspect )
@@ -345,10 +345,10 @@ public class SwipeInterpreter : SingletonMonoBehaviour<SwipeInterpreter>
 
 	private bool ProcessPointSquare(Vector3 position)
 	{
-		float distance = Vector2.Distance(position, m_NspDownAt);
+		float distance = Vector2.Distance(position, m_DownAt);
 		if (distance > (m_SwipeMinDist * 2.0f))
 		{
-			Vector2 dir = position - m_NspDownAt;
+			Vector2 dir = position - m_DownAt;
 			dir.Normalize();
 
 			float y = 0.25f;
@@ -394,7 +394,7 @@ public class SwipeInterpreter : SingletonMonoBehaviour<SwipeInterpreter>
 		m_InputController.Reset();
 		m_Detected = false;
 		m_IsDown = false;
-		m_NspDownAt = Vector3.zero;
+		m_DownAt = Vector3.zero;
 		m_TapTime = 0;
 	}
 
