@@ -39,7 +39,7 @@ public class InputController
 
 	public void SetState(State state, bool active)
 	{
-		if ((int)state < (int)State._Count)
+		if (state < State._Count)
 		{
 			states[(int)state] = active;
 		}
