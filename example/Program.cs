@@ -3,7 +3,7 @@ using System.Globalization;
 using UnityEngine;
 
 /**
- * the start: does the engine's part for the control scripts, one frame an input line
+ * a console host that does the engine's part for the control scripts, one frame an input line
  */
 public static class Program
 {

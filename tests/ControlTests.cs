@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior( DisableTestParallelization = true )]
 
 /**
- * the control scripts' jobs, joined as the start joins them: one Update a frame
+ * the control scripts, joined as the example joins them: one Update a frame
  */
 public class ControlTests
 {

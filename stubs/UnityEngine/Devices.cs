@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not the engine itself): its devices and clocks are plain state, set each frame by the start or a test.
+// Stand-in for the Unity engine (not the engine itself): its devices and clocks are plain state, set each frame by the example or a test.
 using System.Collections.Generic;
 
 namespace UnityEngine
